@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Academy : MonoBehaviour
+{
+	
+	void Start ()
+    {
+	
+	}
+	
+	void Update ()
+    {
+	
+	}
+}

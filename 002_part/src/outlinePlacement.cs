@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class outlinePlacement : MonoBehaviour
+{
+    public selectedBuildUnit outlineUnit;
+    public GameObject currentBuildOutline;
+}
