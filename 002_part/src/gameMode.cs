@@ -1,0 +1,5 @@
+public enum gameMode
+{
+    Planning,
+    Building
+}
