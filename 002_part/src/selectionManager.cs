@@ -15,6 +15,8 @@ public class selectionManager : MonoBehaviour
             buildManager.cancelBuildingMode = false;
             return;
         }
+        if (!Input.GetMouseButtonDown(0) && !Input.GetMouseButtonDown(1))
+            return;
         if (!Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 1000f))
             return;
 

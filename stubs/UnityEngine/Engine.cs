@@ -32,7 +32,8 @@ namespace UnityEngine
             Time.timeSinceLevelLoad += dt;
             var live = objects.Where(go => go.activeInHierarchy).ToArray();
             foreach (var go in live)
-                Wake(go);
+                if (go.transform.parent == null)
+                    Wake(go);
             var behaviours = live.SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToArray();
             var steps = behaviours.SelectMany(b => b.routines.Select(r => (b, r))).ToArray();
             foreach (var b in behaviours)
