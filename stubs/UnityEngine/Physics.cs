@@ -83,8 +83,8 @@ namespace UnityEngine
                 hit &= c <= 0;
             else
             {
-                float root = MathF.Sqrt(MathF.Max(b * b - 4 * a * c, 0));
-                hit &= b * b - 4 * a * c >= 0 && Slab(0, 1, (-b - root) / (2 * a), (-b + root) / (2 * a), ref enter, ref leave);
+                float discriminant = b * b - 4 * a * c, root = MathF.Sqrt(discriminant);
+                hit &= discriminant >= 0 && Slab(0, 1, (-b - root) / (2 * a), (-b + root) / (2 * a), ref enter, ref leave);
             }
             distance = enter;
             return hit;
@@ -100,11 +100,9 @@ namespace UnityEngine
         {
             float enter = 0, leave = float.MaxValue;
             Vector3 min = transform.position + center - size * 0.5f, max = min + size;
-            distance = 0;
-            if (!Slab(ray.origin.x, ray.direction.x, min.x, max.x, ref enter, ref leave) || !Slab(ray.origin.y, ray.direction.y, min.y, max.y, ref enter, ref leave) || !Slab(ray.origin.z, ray.direction.z, min.z, max.z, ref enter, ref leave))
-                return false;
+            bool hit = Slab(ray.origin.x, ray.direction.x, min.x, max.x, ref enter, ref leave) && Slab(ray.origin.y, ray.direction.y, min.y, max.y, ref enter, ref leave) && Slab(ray.origin.z, ray.direction.z, min.z, max.z, ref enter, ref leave);
             distance = enter;
-            return true;
+            return hit;
         }
     }
 
