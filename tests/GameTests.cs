@@ -108,6 +108,17 @@ public class GameTests
         Assert.Equal(gameMode.Planning, gameManager.game.currentGameMode);
         Assert.Equal(130, gameManager.game.moneyResource);
         Assert.Equal(50, gameManager.game.oreResource);
+
+        // Unpaid: no outline to place or refund; the engine prints what a behaviour throws.
+        var stdout = System.Console.Out;
+        var log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
+        gameManager.game.moneyResource = 0;
+        Do("mouse 3 -3", "click left", "press power", "mouse -4 12", "click left", "key Escape");
+        System.Console.SetOut(stdout);
+        Assert.Equal("", log.ToString());
+        Assert.Equal(gameMode.Planning, gameManager.game.currentGameMode);
+        Assert.Equal(0, gameManager.game.moneyResource);
     }
 
     [Fact]

@@ -47,7 +47,7 @@ public class buildManager : MonoBehaviour
                 }
             }
 
-            if (Input.GetMouseButtonDown(0) && allowedPlacement)
+            if (Input.GetMouseButtonDown(0) && allowedPlacement && unitToPlace)
             {
                 outlinePlacement chosenUnit = unitToPlace.GetComponent<outlinePlacement>();
                 Instantiate(chosenUnit.currentBuildOutline, hit.point, Quaternion.identity);
@@ -70,6 +70,8 @@ public class buildManager : MonoBehaviour
     }
     void returnUnitOutline()
     {
+        if (!unitToPlace)
+            return;
         switch (unitToPlace.GetComponent<outlinePlacement>().outlineUnit)
         {
             case selectedBuildUnit.PowerCell:
