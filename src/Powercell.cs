@@ -76,7 +76,7 @@ public class Powercell : MonoBehaviour
             if (Vector3.Distance(unitPosition, selectedPosition) < powerRadius)
             {
                 //create power link
-                GameObject linkObj = (GameObject)Instantiate(powerLink);
+                GameObject linkObj = Instantiate(powerLink);
                 LightningLink linkScript = linkObj.GetComponent<LightningLink>();
                 linkScript.linkedBuilding = currentUnit;
                 linkScript.powerNode = this.gameObject;
@@ -101,7 +101,7 @@ public class Powercell : MonoBehaviour
             if (Vector3.Distance(unitPosition, selectedPosition) < powerRadius)
             {
                 //create power link
-                GameObject linkObj = (GameObject)Instantiate(powerLink);
+                GameObject linkObj = Instantiate(powerLink);
                 LightningLink linkScript = linkObj.GetComponent<LightningLink>();
                 linkScript.linkedBuilding = currentUnit;
                 linkScript.powerNode = this.gameObject;

@@ -91,12 +91,12 @@ public class buildManager : MonoBehaviour
             case selectedBuildUnit.PowerCell:
                 if (!gameManager.game.payUnitCosts(gameManager.game.powercellCosts))
                     break;
-                unitToPlace = (GameObject)Instantiate(powercellOutline);
+                unitToPlace = Instantiate(powercellOutline);
                 break;
             case selectedBuildUnit.Academy:
                 if (!gameManager.game.payUnitCosts(gameManager.game.academyCosts))
                     break;
-                unitToPlace = (GameObject)Instantiate(academyOutline);
+                unitToPlace = Instantiate(academyOutline);
                 break;
             default:
                 break;

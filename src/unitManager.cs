@@ -31,12 +31,12 @@ public class unitManager : MonoBehaviour
         switch (unit)
         {
             case selectedBuildUnit.PowerCell:
-                GameObject cell = (GameObject)Instantiate(powercellPrefab, position, Quaternion.identity);
+                GameObject cell = Instantiate(powercellPrefab, position, Quaternion.identity);
                 allBuildings.Add(cell);
                 powerUnits.Add(cell);
                 break;
             case selectedBuildUnit.Academy:
-                allBuildings.Add((GameObject)Instantiate(academyPrefab, position, Quaternion.identity));
+                allBuildings.Add(Instantiate(academyPrefab, position, Quaternion.identity));
                 break;
             case selectedBuildUnit.Worker:
                 Instantiate(workerPrefab, position, Quaternion.identity);
