@@ -31,7 +31,7 @@ public class cameraMovement : MonoBehaviour
     {
         cameraTransform.position = cameraTransform.position + new Vector3(Input.GetAxis("Horizontal") * cameraSpeed, 0, Input.GetAxis("Vertical") * cameraSpeed);
 
-        lerpOffset = Mathf.Clamp(lerpOffset + -Input.GetAxis("Mouse ScrollWheel") * zoomSpeed, minMaxZoom.x, minMaxZoom.y);
+        lerpOffset = Mathf.Clamp(lerpOffset - Input.GetAxis("Mouse ScrollWheel") * zoomSpeed, minMaxZoom.x, minMaxZoom.y);
         currentOffset = Mathf.Lerp(currentOffset, lerpOffset, Time.deltaTime * lerpSpeed);
 
         cameraTransform.position = new Vector3(cameraTransform.position.x, currentOffset, cameraTransform.position.z);
